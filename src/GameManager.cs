@@ -72,6 +72,7 @@ public class GameManager : MonoBehaviour {
 			//game over
 				state = GameState.GAMEOVER;
 				player.GetComponent<Animator>().SetTrigger("death");
+				youlose();
 			}
 		}
 	}
