@@ -85,7 +85,7 @@ namespace UnityEngine {
 			for (long last = frame + (long)Math.Round(seconds / frameTime); frame < last; ) Frame();
 		}
 
-		public static void Frame() {
+		static void Frame() {
 			frame++;
 			var live = objects.Where(o => o.activeSelf).ToList();
 			var scripts = live.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
