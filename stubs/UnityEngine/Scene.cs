@@ -87,11 +87,11 @@ namespace UnityEngine {
 
 		static void Frame() {
 			frame++;
-			var live = objects.Where(o => o.activeSelf).ToList();
-			var scripts = live.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+			var components = objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
+			var scripts = components.OfType<MonoBehaviour>().ToList();
 			foreach (var script in scripts.Where(s => !s.awoken)) { script.awoken = true; Send(script, "Awake"); }
 			foreach (var script in scripts.Where(s => !s.started)) { script.started = true; Send(script, "Start"); }
-			var colliders = live.SelectMany(o => o.components).OfType<Collider>().ToList();
+			var colliders = components.OfType<Collider>().ToList();
 			foreach (var trigger in colliders.Where(c => c.isTrigger))
 				foreach (var other in colliders.Where(c => c.gameObject != trigger.gameObject)) {
 					if (Vector3.Distance(trigger.transform.position, other.transform.position) >= trigger.radius + other.radius) {
@@ -107,7 +107,7 @@ namespace UnityEngine {
 				routines.Remove(routine);
 				Resume(routine);
 			}
-			foreach (var agent in live.SelectMany(o => o.components).OfType<NavMeshAgent>()) agent.Walk();
+			foreach (var agent in components.OfType<NavMeshAgent>()) agent.Walk();
 		}
 
 		internal static void Resume(Routine routine) {
