@@ -168,7 +168,10 @@ public class WiFi : MonoBehaviour
                 wifiIcons[x].SetActive(x <= signalStrength);
             }
             //nanti sinyalnya di ganti
-            sinyalnya.GetComponent<Image>().overrideSprite = sinyal[signalStrength];
+            if (connected && active)
+            {
+                sinyalnya.GetComponent<Image>().overrideSprite = sinyal[signalStrength];
+            }
         }
     }
 }

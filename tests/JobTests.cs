@@ -78,7 +78,6 @@ public class JobTests {
 		var color = hotspot.timeTextCounter.GetComponent<MeshRenderer>().material.color;
 		Assert.Equal(("00:01", Color.green), (hotspot.timeTextCounter.text, color));
 		Assert.Equal(18, hotspot.transform.rotation.eulerAngles.y, 1);
-		Assert.Same(hotspot.sinyal[hotspot.signalStrength], scene.signal.overrideSprite);
 		Assert.Equal(Math.Min(hotspot.signalStrength + 1, 4), hotspot.wifiIcons.Count(i => i.activeSelf));
 		Do("wait 1.5");
 		color = hotspot.timeTextCounter.GetComponent<MeshRenderer>().material.color;
@@ -86,6 +85,9 @@ public class JobTests {
 		Do("wait 2");
 		Assert.True(hotspot.active);
 		Assert.Equal(Color.green, hotspot.wifiIcons[0].GetComponent<MeshRenderer>().material.color);
+		Connect();
+		Do("wait 0.5");
+		Assert.Same(hotspot.sinyal[hotspot.signalStrength], scene.signal.overrideSprite);
 	}
 
 	[Fact]
