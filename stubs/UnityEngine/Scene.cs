@@ -12,7 +12,7 @@ namespace UnityEngine {
 		public string name;
 
 		public static T FindObjectOfType<T>() where T : Object {
-			return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+			return Engine.activeComponents.OfType<T>().FirstOrDefault();
 		}
 	}
 
@@ -73,6 +73,7 @@ namespace UnityEngine {
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static long frame;
 		internal static double now => frame * (double)frameTime;
+		internal static IEnumerable<Component> activeComponents => objects.Where(o => o.activeSelf).SelectMany(o => o.components);
 
 		internal class Routine {
 			public IEnumerator routine;
@@ -87,7 +88,7 @@ namespace UnityEngine {
 
 		static void Frame() {
 			frame++;
-			var components = objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
+			var components = activeComponents.ToList();
 			var scripts = components.OfType<MonoBehaviour>().ToList();
 			foreach (var script in scripts.Where(s => !s.awoken)) { script.awoken = true; Send(script, "Awake"); }
 			foreach (var script in scripts.Where(s => !s.started)) { script.started = true; Send(script, "Start"); }
